@@ -683,7 +683,7 @@ internal unsafe partial class Module {
     public static byte* COcTreeGetChild(COcTree* self, byte* pNode, int i, int j, int k) {
         // The child pointers follow a 4-byte header, indexed by i*4 + j*2 + k. For example,
         // (1,0,1) selects the child at byte offset 4 + 5*4 = 24.
-        return *(byte**)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
+        return (byte*)*(int*)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
     }
 
     /// <summary>
@@ -704,7 +704,7 @@ internal unsafe partial class Module {
     /// </summary>
     public static void COcTreeGetNext(COcTree* self, byte* pNode, ulong n64Position, int nLevel, int i, int j, int k, byte** pNext, ulong* nNextPos, int* nNextLevel) {
         if ((*pNode & 3) == 0) {
-            *(byte**)pNext = *(byte**)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
+            *(byte**)pNext = (byte*)*(int*)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
             // The child offset is 2^(18-nLevel) per unit of i, j or k. For example, at level 16,
             // i=1 adds 4 to z.
             int size = 1 << 18 - nLevel;
