@@ -1918,7 +1918,7 @@ internal unsafe partial class Module {
         // Both bounds are inclusive, and the comparison ignores case. If nMin is greater than
         // nMax, the result is false.
         while (index <= nMax) {
-            if (stricmp(*(sbyte**)((byte*)argv + index * 4), strFind) == 0) {
+            if (stricmp((sbyte*)*(int*)((byte*)argv + index * 4), strFind) == 0) {
                 return true;
             }
             index = index + 1;
