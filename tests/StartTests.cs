@@ -3,11 +3,13 @@ using Xunit;
 
 public class StartTests {
     static (int, string) Run(params string[] args) {
+        TextWriter standardOutput = System.Console.Out, standardError = System.Console.Error;
         var output = new StringWriter();
         System.Console.SetOut(output);
         System.Console.SetError(output);
         int result = Module.Main(args);
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        System.Console.SetOut(standardOutput);
+        System.Console.SetError(standardError);
         return (result, output.ToString());
     }
 
