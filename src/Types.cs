@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// The value types that Module uses, laid out for 4-byte pointers (shared/PLAN.md, "Layouts").
+// The value types that Module uses, laid out for 4-byte pointers.
 // Only CVector3D has named fields; every other type is reached through byte offsets.
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
@@ -130,7 +130,7 @@ namespace std {
     }
 
     /// <summary>
-    /// std::string, 24 bytes, as stubs/stubs.c lays it out.
+    /// std::string, 24 bytes, as stubs/runtime.c lays it out.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Size = 24)]
     internal struct ae {
