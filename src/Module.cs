@@ -704,14 +704,14 @@ internal unsafe partial class Module {
     /// </summary>
     public static void COcTreeGetNext(COcTree* self, byte* pNode, ulong n64Position, int nLevel, int i, int j, int k, byte** pNext, ulong* nNextPos, int* nNextLevel) {
         if ((*pNode & 3) == 0) {
-            *(byte**)pNext = (byte*)*(int*)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
+            *(int*)pNext = *(int*)((byte*)pNode + ((i * 2 + j) * 2 + k) * 4 + 4);
             // The child offset is 2^(18-nLevel) per unit of i, j or k. For example, at level 16,
             // i=1 adds 4 to z.
             int size = 1 << 18 - nLevel;
             *(long*)nNextPos = (((long)(size * i) << 20 | (long)(size * j)) << 20 | (long)(size * k)) + (long)n64Position;
             *nNextLevel = nLevel + 1;
         } else {
-            *(byte**)pNext = pNode;
+            *(int*)pNext = (int)pNode;
             *(long*)nNextPos = (long)n64Position;
             *nNextLevel = nLevel;
         }

@@ -91,6 +91,10 @@ public unsafe class OcTreeTests {
             Assert.Equal(2, ((int*)&edgeLevels)[slot]);
         }
         Assert.True(Module.COcTreeEdgeNodesDiffer(tree, &edges));
+        // GetNext fills one 4-byte node slot and leaves the next one as it was.
+        ulong nextPosition;
+        Module.COcTreeGetNext(tree, branch, 0, 1, 1, 1, 1, (byte**)&edges, &nextPosition, (int*)&edgeLevels);
+        Assert.Equal(((int)Sog.Child(branch, 7), (int)Sog.Child(branch, 5)), (((int*)&edges)[0], ((int*)&edges)[1]));
         int i = 9, j = 9, index;
         Module.COcTreeDeepestEdge(tree, &edgeLevels, 0, &i, &j, &index);
         Assert.Equal((0, 0, 3), (i, j, index));
