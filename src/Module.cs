@@ -1874,11 +1874,12 @@ internal unsafe partial class Module {
             *(int*)self = 0;
         } else {
             int byteCount, buffer;
-            // The length includes the terminating null. The byte count allows two bytes per
-            // character of output. For example, a 70-character string gives 71 and then 142 bytes,
-            // which exceeds 128 and goes to the heap.
+            // The length includes the terminating null. The byte count allows four bytes per
+            // character of output, as much as the UTF-8 code page can take. For example, a
+            // 70-character string gives 71 and then 284 bytes, which exceeds 128 and goes to the
+            // heap.
             int length = lstrlenW(psz) + 1;
-            byteCount = length << 1;
+            byteCount = length << 2;
             if (byteCount > 128) {
                 buffer = (int)malloc((uint)byteCount);
                 *(int*)self = buffer;

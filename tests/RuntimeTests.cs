@@ -88,6 +88,13 @@ public unsafe class RuntimeTests {
         Assert.Equal(text, new string(converted, 0, 71, Encoding.UTF8));
         Assert.Equal(0, converted[71]);
         Module.ConversionBufferDestroy(buffer);
+        // Three bytes a character: more than two bytes for each of the 71 UTF-16 units.
+        text = new string('\u65e5', 70);
+        fixed (char* wide = text) {
+            Module.ConversionBufferInit(buffer, (ushort*)wide, Module.GetConversionCodePage());
+        }
+        Assert.Equal(text, new string(Module.ConversionBufferGet(buffer), 0, 210, Encoding.UTF8));
+        Module.ConversionBufferDestroy(buffer);
     }
 
     [Fact]
